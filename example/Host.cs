@@ -103,8 +103,14 @@ public static class Host
         var input = player.Find("Controller").gameObject;
         while (!Engine.Quitting && controller && input.activeSelf && Vector3.Distance(to, player.position) > 0.001f)
         {
-            var way = to - player.position;
+            var from = player.position;
+            var way = to - from;
             controller.Move(way * (Math.Min(WalkSpeed * Engine.FrameTime, way.magnitude) / way.magnitude));
+            if (Vector3.Distance(from, player.position) == 0)
+            {
+                Console.WriteLine("The way is blocked");
+                return;
+            }
             Engine.Step();
         }
     }

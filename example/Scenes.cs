@@ -10,6 +10,7 @@ public static partial class Scenes
         Engine.Scenes["splash"] = () => Obj("Splash", 0, 0, 0).AddComponent<SplashScreen>();
         Engine.Scenes["loader"] = () => Obj("Loader", 0, 0, 0).AddComponent<LoadScene>();
         Engine.Scenes["menu"] = Menu;
+        RegisterLevels();
         Engine.Scenes["instruction"] = () =>
         {
             Fader("Instruction", "menu").gameObject.AddComponent<Instruction>();

@@ -11,6 +11,11 @@ public class PlayerFootsteps : MonoBehaviour {
     [Range(0.0f, 2.0f)]
     public float VelocityThreshold = 1.0f;
     private bool isPlaying = false;
+
+    void Update()
+    {
+        SetIsWalking(Controller.velocity.magnitude > VelocityThreshold);
+    }
     
     public void SetIsWalking(bool value)
     {

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Once the player inside the trigger has looked at the head for two seconds, it plays a sound and
+/// Once the player inside the trigger has looked at the head for Wait seconds, it plays a sound and
 /// enables the look-at script.
 /// </summary>
 public class StatueScare : MonoBehaviour {
@@ -33,7 +33,7 @@ public class StatueScare : MonoBehaviour {
         }
         else if (countdown)
         {
-            // Looking away or leaving cancels the timer, so the two seconds must be continuous.
+            // Looking away or leaving cancels the timer, so the Wait seconds must be continuous.
             StopCoroutine("startCountdown");
             countdown = false;
         }
@@ -58,8 +58,7 @@ public class StatueScare : MonoBehaviour {
     IEnumerator startCountdown()
     {
         countdown = true;
-        // Uses a fixed 2 seconds; the Wait field is not read.
-        yield return new WaitForSeconds(2.0f);
+        yield return new WaitForSeconds(Wait);
         countdown = false;
         execute();
         yield return null;

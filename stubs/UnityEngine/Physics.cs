@@ -1,5 +1,5 @@
 // Plain stand-in for the Unity engine's physics and path-finding: axis-aligned colliders
-// (SphereCollider, BoxCollider, CharacterController), Physics.Raycast, trigger messages, a door
+// (SphereCollider, BoxCollider, CharacterController, which solid colliders stop), Physics.Raycast, trigger messages, a door
 // HingeJoint, and a NavMeshAgent that walks straight to its destination.
 using System;
 using System.Collections.Generic;
@@ -82,7 +82,17 @@ namespace UnityEngine
         public Vector3 velocity { get; private set; }
         internal override Vector3 Extents { get { return new Vector3(radius, height / 2, radius); } }
 
-        public void Move(Vector3 motion) { transform.position += motion; }
+        /// <summary>Moves unless that runs into a solid collider; a hinged door gives way.</summary>
+        public void Move(Vector3 motion)
+        {
+            var from = transform.position;
+            var before = Physics.Live<Collider>().Where(Overlaps).ToList();
+            transform.position += motion;
+            foreach (var c in Physics.Live<Collider>())
+                if (!c.isTrigger && c.transform != transform && c.transform.parent != transform && c.GetComponent<HingeJoint>() == null
+                    && Overlaps(c) && !before.Contains(c))
+                    transform.position = from;
+        }
 
         internal void Track()
         {
@@ -107,7 +117,7 @@ namespace UnityEngine
 
         internal static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-        static List<T> Live<T>() { return Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList(); }
+        internal static List<T> Live<T>() { return Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList(); }
 
         /// <summary>The nearest collider on the mask that the ray reaches, triggers and colliders it starts inside left out.</summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask = DefaultRaycastLayers)
