@@ -17,6 +17,12 @@ public static partial class Scenes
             Text("Controls", "LOOK TO AIM, PRESS TO USE, TILT TO WALK", 0, 1, 3);
             Text("PressKey", "PRESS ANY KEY", 0, 0, 3).gameObject.AddComponent<BlinkingText>();
         };
+        Engine.Scenes["rater"] = () =>
+        {
+            var load = Fader("Rater", "menu");
+            load.gameObject.AddComponent<ScreamRater>().FadeAndLoadScript = load;
+            Text("Question", "LIKE THE SCARES? RATE THE GAME", 0, 1, 3);
+        };
         Engine.Scenes["headphones"] = () =>
         {
             Fader("Headphones", "menu").gameObject.AddComponent<Headphones>();

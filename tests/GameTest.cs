@@ -13,9 +13,24 @@ public abstract class GameTest : IDisposable
     readonly StringWriter output = new StringWriter();
     readonly string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
 
+    /// <summary>In a level: take the key, unlock the door and walk through it.</summary>
+    protected static readonly string[] ThroughTheDoor =
+    {
+        "walk -0.3 1 2.2", "look DoorKey", "wait 0.1", "send Player TryInteract",
+        "walk 0 1 4.8", "look Lock", "wait 0.1", "send Player TryInteract", "walk 0 1 7",
+    };
+    /// <summary>Then take both runes and look at the rune table.</summary>
+    protected static readonly string[] BothRunes =
+    {
+        "walk -2 1 9", "look Rune1", "wait 0.1", "send Player TryInteract",
+        "walk 2 1 12", "look Rune2", "wait 0.1", "send Player TryInteract",
+        "walk 0 1 12.6", "look RuneTable", "wait 0.1",
+    };
+
     protected GameTest()
     {
         Engine.PrefsFile = prefs;
+        Engine.Reset();
         Console.SetOut(output);
         // The scripts' statics outlive a scene, as in one run of the game; each test is a new run.
         LoadScene.NextSceneName = "menu";

@@ -3,18 +3,6 @@ using Xunit;
 
 public class LevelTests : GameTest
 {
-    static readonly string[] ThroughTheDoor =
-    {
-        "walk -0.3 1 2.2", "look DoorKey", "wait 0.1", "send Player TryInteract",
-        "walk 0 1 4.8", "look Lock", "wait 0.1", "send Player TryInteract", "walk 0 1 7",
-    };
-    static readonly string[] BothRunes =
-    {
-        "walk -2 1 9", "look Rune1", "wait 0.1", "send Player TryInteract",
-        "walk 2 1 12", "look Rune2", "wait 0.1", "send Player TryInteract",
-        "walk 0 1 12.6", "look RuneTable", "wait 0.1",
-    };
-
     static GameObject Find(string name) { return GameObject.Find(name); }
     static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
 
