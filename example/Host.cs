@@ -51,6 +51,10 @@ public static class Host
             case "walk" when numbers.Length == 3 && numeric:
                 Walk(new Vector3(numbers[0], numbers[1], numbers[2]));
                 break;
+            case "touch" when numbers.Length == 2 && numeric:
+                if (Camera.main == null) Console.WriteLine("There is no camera in this scene");
+                else EasyTouch.Tap(numbers[0], numbers[1]);
+                break;
             case "pad":
                 // Unplugged, a controller is still listed, with an empty name.
                 Engine.Joysticks = words.Length > 1 ? new[] { string.Join(" ", words.Skip(1)) } : Engine.Joysticks.Select(_ => "").ToArray();

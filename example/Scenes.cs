@@ -11,6 +11,7 @@ public static partial class Scenes
         Engine.Scenes["loader"] = () => Obj("Loader", 0, 0, 0).AddComponent<LoadScene>();
         Engine.Scenes["menu"] = Menu;
         RegisterLevels();
+        Engine.Scenes["easytouch"] = TouchExamples;
         Engine.Scenes["instruction"] = () =>
         {
             Fader("Instruction", "menu").gameObject.AddComponent<Instruction>();
@@ -41,6 +42,28 @@ public static partial class Scenes
         var pad = Obj("PadDetector", 0, -1, 3);
         pad.AddComponent<PadDetector>();
         Text("PadHint", "PLUG IN A CONTROLLER", 0, -1, 3, pad.transform);
+    }
+
+    /// <summary>Three cubes on the pickable layers 8, 9 and 10 seen by the camera at pixels (453, 360),
+    /// (640, 360) and (827, 360), and a ball below them on no pickable layer at (640, 235).</summary>
+    static void TouchExamples()
+    {
+        Obj("Main Camera", 0, 0, -10).AddComponent<Camera>();
+        for (int i = 0; i < 3; i++)
+        {
+            var cube = Box("Cube", 3 * i - 3, 0, 0, 1, 1, 1);
+            cube.layer = 8 + i;
+            cube.AddComponent<Renderer>().material.color = new Color(60 / 255f, 143 / 255f, 201 / 255f);
+        }
+        Obj("Ball", 0, -2, 0).AddComponent<Ball>().gameObject.AddComponent<SphereCollider>();
+        Obj("CubeSelect", 0, 0, 0).AddComponent<CubeSelect>();
+        Obj("UI", 0, 0, 0).AddComponent<MultiLayerUI>();
+        var marker = Engine.Prefab(new GameObject("Finger"));
+        marker.AddComponent<FingerTouch>();
+        Obj("Touches", 0, 0, 0).AddComponent<MutliFingersScreenTouch>().touchGameObject = marker;
+        Obj("Examples", 0, 0, 0).AddComponent<LoadExamples>();
+        EasyTouch.SetEnableAutoSelect(true);
+        EasyTouch.Set3DPickableLayer(7 << 8);
     }
 
     static GameObject Obj(string name, float x, float y, float z, Transform parent = null)

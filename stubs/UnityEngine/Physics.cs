@@ -1,6 +1,7 @@
 // Plain stand-in for the Unity engine's physics and path-finding: axis-aligned colliders
-// (SphereCollider, BoxCollider, CharacterController, which solid colliders stop), Physics.Raycast, trigger messages, a door
-// HingeJoint, and a NavMeshAgent that walks straight to its destination.
+// (SphereCollider, BoxCollider, CharacterController, which solid colliders stop), Physics.Raycast,
+// trigger messages, a door HingeJoint, a NavMeshAgent that walks straight to its destination, and
+// a pinhole Camera.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -218,5 +219,40 @@ namespace UnityEngine
                 velocity = Vector3.zero;
             }
         }
+    }
+}
+
+namespace UnityEngine
+{
+    public struct Ray
+    {
+        public Vector3 origin, direction;
+        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+    }
+
+    public static class Screen
+    {
+        public static int width { get { return 1280; } }
+        public static int height { get { return 720; } }
+    }
+
+    /// <summary>A plain pinhole camera: fieldOfView degrees from the bottom of the screen to its top.</summary>
+    public class Camera : Behaviour
+    {
+        public float fieldOfView = 60;
+
+        public static Camera main { get { return (Camera)FindObjectOfType(typeof(Camera)); } }
+
+        /// <summary>The direction through a pixel, in the camera's space, one unit deep.</summary>
+        Vector3 Through(Vector3 pixel)
+        {
+            float focal = Screen.height / 2f / (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2);
+            return new Vector3((pixel.x - Screen.width / 2f) / focal, (pixel.y - Screen.height / 2f) / focal, 1);
+        }
+
+        public Ray ScreenPointToRay(Vector3 position) { return new Ray(transform.position, transform.rotation * Through(position)); }
+
+        /// <summary>The point under the pixel at depth position.z in front of the camera.</summary>
+        public Vector3 ScreenToWorldPoint(Vector3 position) { return transform.position + transform.rotation * (Through(position) * position.z); }
     }
 }
