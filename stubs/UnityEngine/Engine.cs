@@ -94,7 +94,7 @@ namespace UnityEngine
             foreach (var b in behaviours)
                 if (b.started && Live(b)) Call(b, "Update");
             Resume(false);
-            foreach (var b in Behaviours())
+            foreach (var b in behaviours)
                 if (b.started && Live(b)) Call(b, "OnRenderObject");
             Graphics.drawn.Clear();
             Resume(true);
