@@ -11,6 +11,7 @@ public class EnemyAI : MonoBehaviour
 	
 		private Animator animator;
 		private bool attack;
+		private bool stopping;
 		private AudioSource AwakeScreamAudio;
 		[Range(0.0f, 180.0f)]
 		public float Angle = 90.0f;
@@ -117,10 +118,12 @@ public class EnemyAI : MonoBehaviour
 		{
 				// Two-second grace period before giving up the chase; Update cancels it if the
 				// target is seen again.
+				stopping = true;
 				yield return new WaitForSeconds (2.0f);
 				BroadcastMessage ("OnStopAttack");
 					
 				attack = false;
+				stopping = false;
 				Velocity = WalkingVelocity;
 				yield return null;
 		}
@@ -135,12 +138,13 @@ public class EnemyAI : MonoBehaviour
 				}
 				if (CheckTargetVisibility ()) {
 						StopCoroutine ("StopAttacking");
+						stopping = false;
 						if (!attack) {
 								StopCoroutine ("AttackTarget");
 								StartCoroutine ("AttackTarget");
 						}
 				} else {
-						if (attack) {
+						if (attack && !stopping) {
 								StartCoroutine ("StopAttacking");
 						}
 				}

@@ -10,17 +10,20 @@ public class OpenDoorScare : MonoBehaviour {
     public Transform Target;
     public Transform Player;
 
+    private bool active = false;
+
     void OnTriggerEnter(Collider collider)
     {
-        if (collider.transform == Player)
+        // The active check keeps a second entry from starting another run while one is playing.
+        if (collider.transform == Player && !active)
         {
-            // The player can enter again before the object is gone and start a second run.
             StartCoroutine("execute");
         }
     }
 
     IEnumerator execute()
     {
+        active = true;
         (GetComponentInChildren(typeof(AudioSource)) as AudioSource).Play();
         Vector3 distanceVector;
 

@@ -17,12 +17,13 @@ public class ScreenFader : MonoBehaviour {
 
     public void FadeScreen()
     {
+        StopCoroutine("FadeIn");
         StartCoroutine(FadeOut());
     }
 
     void Start()
     {
-        StartCoroutine(FadeIn());
+        StartCoroutine("FadeIn");
     }
 
     IEnumerator FadeIn()
