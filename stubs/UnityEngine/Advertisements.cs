@@ -19,7 +19,7 @@ namespace UnityEngine.Advertisements
         public static bool allowPrecache;
         public static DebugLevel debugLevel;
         public static bool isSupported { get { return true; } }
-        public static bool isInitialized { get; private set; }
+        public static bool isInitialized { get; internal set; }
 
         public static void Initialize(string appId, bool testMode) { isInitialized = true; }
         public static bool isReady() { return isInitialized; }

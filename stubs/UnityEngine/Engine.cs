@@ -36,7 +36,7 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> Objects { get { return objects.Where(o => !o.destroyed).ToList(); } }
 
-        /// <summary>Ends every object and starts the clock, the input and the saved data afresh.</summary>
+        /// <summary>Ends every object and starts the clock, the input, the saved data and the ad service afresh.</summary>
         public static void Reset()
         {
             foreach (var go in objects.Where(o => o.transform.parent == null).ToList()) Kill(go);
@@ -52,6 +52,7 @@ namespace UnityEngine
             PlayerPrefs.values = null;
             Graphics.drawn.Clear();
             Physics.touching.Clear();
+            Advertisements.Advertisement.isInitialized = false;
         }
 
         /// <summary>Destroys the scene's objects but those kept with DontDestroyOnLoad, builds the named scene and wakes it.</summary>
