@@ -29,14 +29,14 @@ public class CubeSelect : MonoBehaviour {
 			// selection.
 			if (gesture.pickedObject.name == "Cube"){
 				// The previous cube goes back to the default colour before the new one turns red.
-				ResteColor();
+				ResetColor();
 				cube = gesture.pickedObject;
 				cube.GetComponent<Renderer>().material.color = Color.red;
 			}
 		}
 	}
 
-	void ResteColor(){
+	void ResetColor(){
 		if (cube!=null){
 			cube.GetComponent<Renderer>().material.color = new Color(60.0f/255.0f,143.0f/255.0f,201.0f/255.0f);
 		}

@@ -175,9 +175,9 @@ public class EnemyAI : MonoBehaviour
 						Vector3 direction = Vector3.Normalize (destination - origin);
 						// Vector3.Angle is 0–180 measured from forward, so the default of 90
 						// covers the whole front half.
-						float dotProduct = Mathf.Abs (Vector3.Angle (direction, transform.forward));
+						float angleToTarget = Mathf.Abs (Vector3.Angle (direction, transform.forward));
 					
-						if (dotProduct < Angle || distance < BackRange) {
+						if (angleToTarget < Angle || distance < BackRange) {
 							
 								//find if there is obstacle blocking the view
 								RaycastHit hit;			

@@ -6,7 +6,7 @@ using UnityEngine;
 public class FlashlightAcumulator : MonoBehaviour {
 
     private Light _light;
-    private float startingItensity;
+    private float startingIntensity;
     private FlashlightTwitch twitch;
     private FlashlightSwitch flashlightSwitch;
 
@@ -16,7 +16,7 @@ public class FlashlightAcumulator : MonoBehaviour {
 	void Awake()
     {
         _light = GetComponent(typeof(Light)) as Light;
-        startingItensity = _light.intensity;
+        startingIntensity = _light.intensity;
         twitch = GetComponent(typeof(FlashlightTwitch)) as FlashlightTwitch;
         flashlightSwitch = GetComponent(typeof(FlashlightSwitch)) as FlashlightSwitch;
         // Flicker starts off and is driven only by the battery level from here on.
@@ -30,7 +30,7 @@ public class FlashlightAcumulator : MonoBehaviour {
         // adjusts the light below it.
         if (Power >= FadeThreshold)
         {
-            _light.intensity = startingItensity;
+            _light.intensity = startingIntensity;
             twitch.TwitchProbability = 0.0f;
         }
     }
@@ -49,7 +49,7 @@ public class FlashlightAcumulator : MonoBehaviour {
             // x goes from 0 to 1 as power drops; with threshold 20 and power 5, x is 0.75, giving
             // a quarter of full intensity and a 75% flicker chance per check.
             float x = (FadeThreshold - Power) / FadeThreshold;
-            _light.intensity = Mathf.Lerp(startingItensity, 0, x);
+            _light.intensity = Mathf.Lerp(startingIntensity, 0, x);
             twitch.TwitchProbability = x;
         }
     }
