@@ -58,16 +58,13 @@ public class RaterController : MonoBehaviour
 		// Marked rated when the store is opened, whether or not a rating is left.
 		Gamestate.Rated = true;
 
-		string url = string.Empty;
 		// Always opens the Android store address.
-		url = androidRatingUrl + ANDROID_APP_ID;
-		Application.OpenURL(url);
+		Application.OpenURL(androidRatingUrl + ANDROID_APP_ID);
 	}
 	
 	public static float iOSVersion {
 		get {
-			float ret = -1;
-			return ret;
+			return -1;
 		}
 	}
 }
