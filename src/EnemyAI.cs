@@ -87,9 +87,9 @@ public class EnemyAI : MonoBehaviour
 				if (Random.Range (0.0f, 1.0f) < 0.5f) {
 						// Steps to a neighbouring waypoint and wraps at both ends. With 4
 						// waypoints, stepping back from 0 gives (-1 + 4) % 4 = 3.
-						currentWaypointIndex = (++currentWaypointIndex) % Waypoints.Count;
+						currentWaypointIndex = (currentWaypointIndex + 1) % Waypoints.Count;
 				} else {
-						currentWaypointIndex = (--currentWaypointIndex + Waypoints.Count) % Waypoints.Count;
+						currentWaypointIndex = (currentWaypointIndex - 1 + Waypoints.Count) % Waypoints.Count;
 				}
 			
 				agent.SetDestination (Waypoints [currentWaypointIndex].position);
