@@ -70,7 +70,7 @@ public class ScreenFader : MonoBehaviour {
             GL.PushMatrix();
             GL.LoadOrtho();
             // Texture is tinted by fadeColor, so its alpha sets how dark the screen is.
-            Graphics.DrawTexture(new Rect(0, 0, 1, 1), FadeTexture, normalRect, 0, 0, 0, 0, fadeColor);
+            Graphics.DrawTexture(normalRect, FadeTexture, normalRect, 0, 0, 0, 0, fadeColor);
             GL.PopMatrix();
         }
     }
