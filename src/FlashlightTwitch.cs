@@ -31,8 +31,8 @@ public class FlashlightTwitch : MonoBehaviour {
         // A flicker lasts a random 0 to 1 second.
         yield return new WaitForSeconds(Random.Range(0, 1.0f));
         isTwitching = false;
-        // Sets On to its own value, presumably so FlashlightSwitch reapplies the light state after
-        // the flicker left it random.
+        // Sets On to its own value, so FlashlightSwitch reapplies the light state after the flicker
+        // left it random.
         flashlight.On = flashlight.On;
         yield return null;
     }
